@@ -97,6 +97,7 @@ namespace RecipleModule
 
         Thread showSplashThread;
         Thread recommandRecipleThread;
+        Thread updateResourceThread;
 
         /// <summary>
         /// Starts with the recipe area visible and the other panels hidden. The environment
@@ -121,6 +122,16 @@ namespace RecipleModule
             // window from appearing. The thread is not a background thread, so it keeps the
             // process alive until AutoRecommendReciple returns.
             recommandRecipleThread.Start();
+
+            // Adverts are refreshed on a thread of their own, as UpdateResourceThread blocks.
+            updateResourceThread = new Thread(new ThreadStart(this.UpdateResourceThread));
+            updateResourceThread.Start();
+            this.Loaded += new RoutedEventHandler(MainWindow_Loaded);
+        }
+
+        void MainWindow_Loaded(object sender, RoutedEventArgs e)
+        {
+            BeginShowAdvertisement();
         }
 
         delegate void ShowSplash();

@@ -32,9 +32,17 @@ namespace RecipleModule
         /// <returns>符合条件的菜谱列表</returns>
         public Collection<Reciple> GetReciples(RecipleQuery condition)
         {
-            CFile cfile = new CFile();
             Collection<Reciple> reciples = recipleDA.GetReciples(condition);
+            LoadRecipleImages(reciples);
+            return reciples;
+        }
 
+        /// <summary>
+        /// Also used for the recommended recipes, so every list shows its pictures the same way.
+        /// </summary>
+        public static void LoadRecipleImages(Collection<Reciple> reciples)
+        {
+            CFile cfile = new CFile();
             //读取相应菜谱图像信息
             foreach (Reciple reciple in reciples)
             {
@@ -51,8 +59,6 @@ namespace RecipleModule
                     reciple.RecipleImage = EnvironmentContainer.DefaultRecipleImage;
                 }
             }
-
-            return reciples;
         }
 
         /// <summary>

@@ -1,0 +1,49 @@
+using System;
+using System.IO;
+using Microsoft.Data.Sqlite;
+using RecipleModule;
+using Xunit;
+
+// Every test points the program's one startup path at its own database, so tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace RecipleModule.Tests
+{
+    /// <summary>
+    /// A database made from Info.sql in a temporary folder, laid out as the program expects
+    /// (Data\Info.HY under the startup path), with EnvironmentContainer.StartupPath pointed at it
+    /// as MainWindow does.
+    /// </summary>
+    public sealed class TestDatabase : IDisposable
+    {
+        public string Folder { get; }
+
+        public TestDatabase()
+        {
+            Folder = Path.Combine(Path.GetTempPath(), "reciple-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(Folder, "Data"));
+            Execute(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Info.sql")));
+            EnvironmentContainer.StartupPath = Folder + "\\";
+        }
+
+        /// <summary>
+        /// Runs SQL that a test writes to lay down its own rows.
+        /// </summary>
+        public void Execute(string sql)
+        {
+            using (SqliteConnection connection = new SqliteConnection(
+                "Data Source=" + Path.Combine(Folder, "Data", "Info.HY") + ";Pooling=False"))
+            {
+                connection.Open();
+                SqliteCommand command = connection.CreateCommand();
+                command.CommandText = sql;
+                command.ExecuteNonQuery();
+            }
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(Folder, true);
+        }
+    }
+}
