@@ -10,18 +10,22 @@ using Xunit;
 namespace RecipleModule.Tests
 {
     /// <summary>
-    /// A database made from Info.sql in a temporary folder, laid out as the program expects
-    /// (Data\Info.HY under the startup path), with EnvironmentContainer.StartupPath pointed at it
-    /// as MainWindow does.
+    /// A fresh database made from Info.sql, laid out as the program expects (Data\Info.HY under
+    /// the startup path), with EnvironmentContainer.StartupPath pointed at it as MainWindow does.
+    /// The folder is the same for the whole run, because the program's single instances
+    /// (ServerAddress, UpdateManager, MannelRecommandRecipleManager) keep the path they first saw.
     /// </summary>
     public sealed class TestDatabase : IDisposable
     {
-        public string Folder { get; }
+        private static readonly string RunFolder =
+            Path.Combine(Path.GetTempPath(), "reciple-" + Guid.NewGuid().ToString("N"));
+
+        public string Folder { get; } = RunFolder;
 
         public TestDatabase()
         {
-            Folder = Path.Combine(Path.GetTempPath(), "reciple-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(Path.Combine(Folder, "Data"));
+            File.Delete(Path.Combine(Folder, "Data", "Info.HY"));
             Execute(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Info.sql")));
             EnvironmentContainer.StartupPath = Folder + "\\";
         }
