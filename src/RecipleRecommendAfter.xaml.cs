@@ -474,9 +474,7 @@ namespace RecipleModule
             }
             breakFastItems.Remove(reciple);
             BreakFastCount = breakFastCount - 1;
-            // Deletes every stored entry for this date and meal, not just the selected recipe. The
-            // other items stay on screen only.
-            recommandRecipleManager.DeleteRecommandReciple(currentDate, RecipleTimeType.BREAKFAST);
+            recommandRecipleManager.DeleteRecommandReciple(currentDate, RecipleTimeType.BREAKFAST, reciple.RecipleId);
         }
 
         private void lunchDeleteBtn_Click(object sender, RoutedEventArgs e)
@@ -489,7 +487,7 @@ namespace RecipleModule
             }
             lunchItems.Remove(reciple);
             LunchCount = lunchCount - 1;
-            recommandRecipleManager.DeleteRecommandReciple(currentDate, RecipleTimeType.LUNCH);
+            recommandRecipleManager.DeleteRecommandReciple(currentDate, RecipleTimeType.LUNCH, reciple.RecipleId);
         }
 
         private void supperDeleteBtn_Click(object sender, RoutedEventArgs e)
@@ -502,7 +500,7 @@ namespace RecipleModule
             }
             supperItems.Remove(reciple);
             SupperCount = supperCount - 1;
-            recommandRecipleManager.DeleteRecommandReciple(currentDate, RecipleTimeType.SUPPER);
+            recommandRecipleManager.DeleteRecommandReciple(currentDate, RecipleTimeType.SUPPER, reciple.RecipleId);
         }
         #endregion
 

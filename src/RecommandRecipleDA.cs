@@ -293,5 +293,26 @@ namespace RecipleModule
                 this.CloseConnection();
             }
         }
+
+        /// <summary>
+        /// 删除该时推荐菜单中的一个菜谱。
+        /// </summary>
+        public void DeleteRecommandReciple(DateTime date, RecipleTimeType timeType, int recipleId)
+        {
+            try
+            {
+                this.OpenConnection();
+                command.CommandText = "delete from RecipleBook where DateRecommand = ? and RecipleTime = ? and RecipleId = ?";
+                command.Parameters.Clear();
+                command.Parameters.Add("@DateRecommand", OleDbType.Date).Value = date.Date;
+                command.Parameters.Add("@RecipleTime", OleDbType.Integer).Value = (int)timeType;
+                command.Parameters.Add("@RecipleId", OleDbType.Integer).Value = recipleId;
+                command.ExecuteNonQuery();
+            }
+            finally
+            {
+                this.CloseConnection();
+            }
+        }
     }
 }

@@ -86,6 +86,14 @@ namespace RecipleModule
             this.recommandRecipleDA.DeleteRecommandReciple(date, timeType);
         }
 
+        /// <summary>
+        /// 删除某天某一餐推荐菜谱中的一个菜谱
+        /// </summary>
+        public void DeleteRecommandReciple(DateTime date, RecipleTimeType timeType, int recipleId)
+        {
+            this.recommandRecipleDA.DeleteRecommandReciple(date, timeType, recipleId);
+        }
+
         #region 重新推荐
         /// <summary>
         /// Plans the meal of that date afresh and returns its recipes as they are now stored.

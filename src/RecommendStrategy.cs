@@ -129,7 +129,7 @@ namespace RecipleModule
         /// <returns></returns>
         private Collection<RecipleBook> Recommand(double energy, RecipleTimeType recipleTimeType, DateTime destineDateTime)
         {
-            // Draws dishes until the energy left is 200 or less, or the count limit is passed. If
+            // Draws dishes until the energy left is 200 or less, or the count limit is reached. If
             // no drawn dish can fit, for example every candidate is the wrong meal time, the loop
             // never ends.
             RecipleBook book = null;
@@ -144,9 +144,7 @@ namespace RecipleModule
                     break;
                 }
 
-                // Stops only when the count is greater than the limit, so up to limit + 1 dishes
-                // are added; with a limit of 2, three dishes can be chosen.
-                if (recommandRecipleBook.Count > this.GetCountOfReciple(recipleTimeType))
+                if (recommandRecipleBook.Count >= this.GetCountOfReciple(recipleTimeType))
                 {
                     break;
                 }
@@ -481,6 +479,7 @@ namespace RecipleModule
                         {
                             return;
                         }
+                        this.familyNumber = Utility.GetFamilyNumber(this.families);
                         this.singleReciples = new Collection<Reciple>();
                         this.allReciples = new Collection<Reciple>();
                         Collection<Reciple> reciples = recipleDA.GetAllReciples();
@@ -548,8 +547,8 @@ namespace RecipleModule
 
             if (null != staple && true == staple.NeedDish)
             {
-                // Lunch and supper each get 40% of the daily energy minus the staple. familyNumber
-                // is never set here, so it stays 0 and the staple energy is not subtracted.
+                // Lunch and supper each get 40% of the daily energy minus the staple, counted
+                // once for each member by the age factors of familyNumber.
                 Collection<RecipleBook> l = this.Recommand(this.energyEveryDay * 0.4 - this.familyNumber * staple.Energy, RecipleTimeType.LUNCH, date);
                 if (null != l)
                 {

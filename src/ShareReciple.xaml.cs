@@ -89,13 +89,8 @@ namespace RecipleModule
         /// </summary>
         private void ManageMainLabelMouseClicked(object sender, MouseButtonEventArgs e)
         {
-            Collection<Food> list = new Collection<Food>();
-            Food d = new Food();
-            d.FoodId = 1;
-            d.FoodName = "food1";
-            list.Add(d);
             FoodManagerWindow window = new FoodManagerWindow();
-            window.Foods = list;
+            window.Foods = new FoodManager().GetAllFood();
             window.FoodDataTable = this.mainFoods;
             window.ShowDialog();
             this.mainMetrailLabel.Content = this.ConstructFood(this.mainFoods);
@@ -120,13 +115,8 @@ namespace RecipleModule
 
         private void ManageAidLabelMouseClicked(object sender, System.Windows.Input.MouseButtonEventArgs e)
         {
-            Collection<Food> list = new Collection<Food>();
-            Food d = new Food();
-            d.FoodId = 1;
-            d.FoodName = "food1";
-            list.Add(d);
             FoodManagerWindow window = new FoodManagerWindow();
-            window.Foods = list; window.FoodDataTable = this.aidFoods;
+            window.Foods = new FoodManager().GetAllFood(); window.FoodDataTable = this.aidFoods;
             window.ShowDialog();
             this.aidMetrailLabel.Content = this.ConstructFood(this.aidFoods);
         }
@@ -134,13 +124,8 @@ namespace RecipleModule
 
         private void ManageTasteLabelMouseClicked(object sender, MouseButtonEventArgs e)
         {
-            Collection<Food> list = new Collection<Food>();
-            Food d = new Food();
-            d.FoodId = 1;
-            d.FoodName = "food1";
-            list.Add(d);
             FoodManagerWindow window = new FoodManagerWindow();
-            window.Foods = list; window.FoodDataTable = this.tasteFoods;
+            window.Foods = new FoodManager().GetAllFood(); window.FoodDataTable = this.tasteFoods;
             window.ShowDialog();
             this.tasteMetrailLabel.Content = this.ConstructFood(this.tasteFoods);
         }
