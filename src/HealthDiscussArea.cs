@@ -8,8 +8,12 @@ namespace RecipleModule {
             recordList.DoubleClick += NiceFoodDetailMouseDown;
         }
         private void StartupHealthDiscussLableMouseClicked(object sender, System.Windows.Input.MouseButtonEventArgs e) {
+            NiceFoodCommentWindow window = new NiceFoodCommentWindow();
+            window.ShowDialog();
         }
         private void NiceFoodDetailMouseDown(object sender, RecordListDoubleClickArgs e) {
+            CommentDetailWindow window = new CommentDetailWindow();
+            window.ShowDialog();
         }
         /// <summary>
         /// Runs on every Loaded event and replaces ItemsSource with a new eight-topic list each

@@ -62,17 +62,40 @@ namespace RecipleModule
         }
 
         /// <summary>
-        /// Always returns an empty collection and ignores any value set.
+        /// Works like SelectedDisease, over the food list.
         /// </summary>
         public Collection<Food> SelectedFood
         {
             get
             {
                 Collection<Food> foods = new Collection<Food>();
+                Food food;
+                foreach (CheckItem item in foodListView.SelectedItems)
+                {
+                    food = new Food();
+                    food.FoodId = item.Id;
+                    food.FoodName = item.Name;
+                    foods.Add(food);
+                }
                 return foods;
             }
             set
             {
+                CheckItemCollection items = foodListView.Items;
+                if (value != null && items != null)
+                {
+                    foreach (Food food in value)
+                    {
+                        foreach (CheckItem item in items)
+                        {
+                            if (item.Id == food.FoodId)
+                            {
+                                item.IsSelected = true;
+                                break;
+                            }
+                        }
+                    }
+                }
             }
         }
 
@@ -85,6 +108,8 @@ namespace RecipleModule
             // view has marked it handled; the outer viewer then scrolls instead of stopping at the
             // list.
             this.diseaseListView.AddHandler(UIElement.MouseWheelEvent,
+                    new RoutedEventHandler(this.WindowMouseWheelEvent), true);
+            this.foodListView.AddHandler(UIElement.MouseWheelEvent,
                     new RoutedEventHandler(this.WindowMouseWheelEvent), true);
         }
 
@@ -103,6 +128,7 @@ namespace RecipleModule
             // The disease items must be bound before anything reads or sets the selection, because
             // both work on diseaseListView's items.
             this.BindingDisease();
+            this.BindingFood();
             // Each flag is tested on its own, so a condition holding both Meat and NO_Meat ticks
             // both boxes.
             if ((queryCondition.MeatQuery & RecipleQuery.MeatQueryEnum.Meat) != 0)
@@ -181,6 +207,20 @@ namespace RecipleModule
             this.diseaseListView.ItemsSource = items;
         }
 
+        private void BindingFood()
+        {
+            CheckItemCollection items = new CheckItemCollection();
+            CheckItem item;
+            foreach (Food food in new FoodManager().GetAllFood())
+            {
+                item = new CheckItem();
+                item.Id = food.FoodId;
+                item.Name = food.FoodName;
+                items.Add(item);
+            }
+            this.foodListView.ItemsSource = items;
+        }
+
         private void Window_Loaded(object sender, RoutedEventArgs e)
         {
 
@@ -219,8 +259,18 @@ namespace RecipleModule
 
         private void ExtractAvoidFoodIds()
         {
-
-
+            if (queryCondition.AvoidFoodIds != null)
+            {
+                queryCondition.AvoidFoodIds.Clear();
+            }
+            Collection<CheckItem> items = foodListView.SelectedItems;
+            if (items != null)
+            {
+                foreach (CheckItem item in items)
+                {
+                    queryCondition.AvoidFoodIds.Add(item.Id);
+                }
+            }
         }
 
         private RecipleQuery.SoupQueryEnum ExtractSoup()
