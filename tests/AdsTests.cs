@@ -20,6 +20,21 @@ namespace RecipleModule.Tests
             return new AdvertisementDA().GetAllAdvertisement().Select(a => a.AdvertisementId).OrderBy(id => id).ToArray();
         }
 
+        /// <summary>
+        /// Starts the stand-in on a free port and points the ads address and the advert folder
+        /// at it and at the test's folder, as MainWindow does for the program.
+        /// </summary>
+        private static HttpListener StartService(TestDatabase db, string advertsFile)
+        {
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            ServerAddress.Instance.SetAdsAddress("http://localhost:" + port + "/AdvertisementService");
+            EnvironmentContainer.AdvertisementDirectory = Path.Combine(db.Folder, "Data", "ADS") + Path.DirectorySeparatorChar;
+            return AdvertisementServiceHost.Start(port, advertsFile);
+        }
+
         [Fact]
         public void AdvertsEndedByTodayAreDroppedAndRunningOnesKept()
         {
@@ -49,12 +64,9 @@ namespace RecipleModule.Tests
                     { ""AdvertisementId"": 9, ""Published"": ""2025-06-01T00:00:00"" },
                     { ""AdvertisementId"": 5, ""Published"": ""2025-06-01T00:00:00"", ""Withdrawn"": ""2026-03-01T00:00:00"" },
                     { ""AdvertisementId"": 6, ""Published"": ""2025-06-01T00:00:00"", ""Withdrawn"": ""2025-12-01T00:00:00"" }]");
-                TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-                probe.Start();
-                int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-                probe.Stop();
-                HttpListener service = AdvertisementServiceHost.Start(port, advertsFile);
-                ServerAddress.Instance.SetAdsAddress("http://localhost:" + port + "/AdvertisementService");
+                byte[] media = { 1, 2, 3, 4, 5, 6 };
+                File.WriteAllBytes(Path.Combine(db.Folder, "7.HY"), media);
+                HttpListener service = StartService(db, advertsFile);
                 DateTime requestTime = DateTime.Now.AddSeconds(-1);
 
                 new AdsManager().UpdateAdvertisement();
@@ -64,6 +76,7 @@ namespace RecipleModule.Tests
                 Advertisement advert = new AdvertisementDA().GetAdvertisementById(7);
                 Assert.Equal("新年菜谱", advert.AdvertisementName);
                 Assert.Equal("7.HY", advert.AdvertisementURI);
+                Assert.Equal(media, File.ReadAllBytes(EnvironmentContainer.AdvertisementDirectory + "7.HY"));
                 Assert.Equal("http://localhost/7", advert.CustomerURI);
                 Assert.Equal(new DateTime(2026, 12, 20), advert.BeginDate);
                 Assert.Equal(new DateTime(2027, 1, 5), advert.EndDate);
@@ -75,6 +88,32 @@ namespace RecipleModule.Tests
                 new AdsManager().UpdateAdvertisement();
 
                 Assert.Equal(new[] { 6, 7 }, StoredIds());
+                Assert.Equal(new DateTime(2026, 1, 1), new UpdateDateDA().GetAdsUpdateDate());
+            }
+        }
+
+        [Fact]
+        public void MediaThatCannotBeFetchedOrAnAddressThatIsNotHttpChangesNothing()
+        {
+            using (TestDatabase db = new TestDatabase())
+            {
+                db.Execute("update UpdateDate set AdsDate = '2026-01-01 00:00:00';" + string.Format(Stored, 5, DateTime.Today.AddDays(30)));
+                string advertsFile = Path.Combine(db.Folder, "adverts.json");
+                File.WriteAllText(advertsFile, @"[
+                    { ""AdvertisementId"": 7, ""AdvertisementURI"": ""missing.HY"", ""Published"": ""2026-02-01T00:00:00"" },
+                    { ""AdvertisementId"": 5, ""Published"": ""2025-06-01T00:00:00"", ""Withdrawn"": ""2026-03-01T00:00:00"" }]");
+                HttpListener service = StartService(db, advertsFile);
+
+                new AdsManager().UpdateAdvertisement();
+                service.Stop();
+
+                Assert.Equal(new[] { 5 }, StoredIds());
+                Assert.Equal(new DateTime(2026, 1, 1), new UpdateDateDA().GetAdsUpdateDate());
+
+                ServerAddress.Instance.SetAdsAddress(string.Empty);
+                new AdsManager().UpdateAdvertisement();
+
+                Assert.Equal(new[] { 5 }, StoredIds());
                 Assert.Equal(new DateTime(2026, 1, 1), new UpdateDateDA().GetAdsUpdateDate());
             }
         }
