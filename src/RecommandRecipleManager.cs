@@ -9,7 +9,7 @@ namespace RecipleModule
     public class RecommandRecipleManager
     {
         /// <summary>
-        /// 自动推荐的天数，从明天算起
+        /// 自动推荐的天数，从明天算起；今天另外推荐
         /// </summary>
         private const int DaysToRecommand = 7;
 
@@ -21,18 +21,18 @@ namespace RecipleModule
         }
 
         /// <summary>
-        /// 为明天起七天中还没有推荐菜谱的每一天推荐菜谱。
-        /// These are the days RecipleRecommendAfter lists. A day that already has a plan is left
-        /// as it is, so calling this again adds nothing.
+        /// 为今天和明天起七天中还没有推荐菜谱的每一天推荐菜谱。
+        /// These are the days RecipleRecommendToday and RecipleRecommendAfter list. A day that
+        /// already has a plan is left as it is, so calling this again adds nothing.
         /// </summary>
         public void AutoRecommendReciple()
         {
-            DateTime tomorrow = DateTime.Today.AddDays(1);
-            Collection<DateTime> recommandedDates = this.recommandRecipleDA.GetRecommandedDateTime(tomorrow);
+            DateTime today = DateTime.Today;
+            Collection<DateTime> recommandedDates = this.recommandRecipleDA.GetRecommandedDateTime(today);
             RecommendStrategy strategy = new RecommendStrategy();
-            for (int day = 0; day < DaysToRecommand; day++)
+            for (int day = 0; day <= DaysToRecommand; day++)
             {
-                DateTime date = tomorrow.AddDays(day);
+                DateTime date = today.AddDays(day);
                 if (!recommandedDates.Contains(date))
                 {
                     strategy.AutoRecommendReciple(date);

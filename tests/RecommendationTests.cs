@@ -53,31 +53,31 @@ namespace RecipleModule.Tests
         }
 
         [Fact]
-        public void AutoPlanFillsTheComingWeekOnceKeepingTheRules()
+        public void AutoPlanFillsTodayAndTheComingWeekOnceKeepingTheRules()
         {
             using (TestDatabase db = new TestDatabase())
             {
                 db.Execute(Plan);
                 RecommandRecipleDA da = new RecommandRecipleDA();
-                DateTime tomorrow = DateTime.Today.AddDays(1);
+                DateTime today = DateTime.Today;
 
                 new RecommandRecipleManager().AutoRecommendReciple();
 
-                Assert.Empty(da.GetBreakfast(DateTime.Today));
-                Assert.Empty(da.GetLunch(tomorrow.AddDays(7)));
-                for (int day = 0; day < 7; day++)
+                Assert.Empty(da.GetBreakfast(today.AddDays(-1)));
+                Assert.Empty(da.GetLunch(today.AddDays(8)));
+                for (int day = 0; day <= 7; day++)
                 {
-                    DateTime date = tomorrow.AddDays(day);
+                    DateTime date = today.AddDays(day);
                     Assert.InRange(Assert.Single(da.GetBreakfast(date)).RecipleId, 3, 4);
                     AssertMealKeepsTheRules(Ids(da.GetLunch(date)));
                     AssertMealKeepsTheRules(Ids(da.GetSupper(date)));
                 }
-                int[] week = Ids(da.GetLunch(tomorrow, tomorrow.AddDays(6)));
+                int[] week = Ids(da.GetLunch(today, today.AddDays(7)));
 
                 new RecommandRecipleManager().AutoRecommendReciple();
 
-                Assert.Equal(week, Ids(da.GetLunch(tomorrow, tomorrow.AddDays(6))));
-                Assert.Equal(7, da.GetBreakfast(tomorrow, tomorrow.AddDays(6)).Count);
+                Assert.Equal(week, Ids(da.GetLunch(today, today.AddDays(7))));
+                Assert.Equal(8, da.GetBreakfast(today, today.AddDays(7)).Count);
             }
         }
 
@@ -111,6 +111,37 @@ namespace RecipleModule.Tests
                 Assert.All(lunch, b => Assert.Equal(RecipleTimeType.LUNCH, b.RecipleTimeType));
                 Assert.Equal(new[] { 4 }, Ids(da.GetSupper(day)));
                 Assert.Equal(new[] { 4 }, Ids(da.GetLunch(day.AddDays(2))));
+            }
+        }
+
+        [Fact]
+        public void ShippedContentPlansEightDaysForAFamilyOfEightWithEveryDisease()
+        {
+            using (TestDatabase db = new TestDatabase())
+            {
+                db.Execute(System.IO.File.ReadAllText(System.IO.Path.Combine(AppContext.BaseDirectory, "Content.sql")));
+                for (int member = 1; member <= 8; member++)
+                {
+                    db.Execute("insert into Family(NickName, Age, Sex, Labor, BodyWeight, Staple) values('成员" + member + "', "
+                        + (10 * member) + ", " + (member % 2 + 1) + ", 1, 60, " + (member % 2 + 1) + ");");
+                }
+                db.Execute("insert into Family_Disease(FamilyId, DiseaseId) values(1, 1); insert into Family_Disease(FamilyId, DiseaseId) values(2, 2);"
+                    + "insert into Family_Disease(FamilyId, DiseaseId) values(3, 3); insert into Family_Disease(FamilyId, DiseaseId) values(4, 1);");
+                RecommandRecipleDA da = new RecommandRecipleDA();
+
+                new RecommandRecipleManager().AutoRecommendReciple();
+
+                // Content.sql marks 10 unfit for 高血脂 and 18 and 19 unfit for 糖尿病.
+                for (int day = 0; day <= 7; day++)
+                {
+                    DateTime date = DateTime.Today.AddDays(day);
+                    Assert.NotEmpty(da.GetBreakfast(date));
+                    Assert.All(new[] { Ids(da.GetLunch(date)), Ids(da.GetSupper(date)) }, meal =>
+                    {
+                        Assert.Contains(meal, id => id > 4);
+                        Assert.DoesNotContain(meal, id => id == 10 || id == 18 || id == 19);
+                    });
+                }
             }
         }
     }

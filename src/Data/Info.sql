@@ -1,5 +1,5 @@
 -- Data\Info.HY: the program's local database. Tables, the views the program reads, and the
--- rows it needs to run. Recipes, foods and diseases are content and are not part of it.
+-- rows it needs to run. Recipes, foods and diseases are content, in Content.sql beside it.
 
 create table Reciple (
     RecipleId integer primary key,
