@@ -16,8 +16,8 @@ namespace AdsService
 {
     /// <summary>
     /// One advert of the file. AdvertisementURI names its media file, beside the adverts file;
-    /// the answer gives it as an address on the service's port. Published is when the service began to offer it, Withdrawn (left
-    /// out or null while it runs) when it was taken back.
+    /// the answer gives it as an address on the service's port. Published is when the service
+    /// began to offer it, Withdrawn (left out or null while it runs) when it was taken back.
     /// </summary>
     public class Advert
     {
