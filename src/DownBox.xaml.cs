@@ -18,11 +18,13 @@ namespace RecipleModule
         {
             InitializeComponent();
             Color color= new Color();
+            color.A = 255;
             color.R = 0;
             color.G = 0;
             color.B = 100;
 
             Color color2 = new Color();
+            color2.A = 255;
             color2.R = 0;
             color2.G = 0;
             color2.B = 200;
@@ -31,7 +33,7 @@ namespace RecipleModule
         }
 
         /// <summary>
-        /// Grid row index for the next AddRow; it only ever grows.
+        /// Grid row index for the next AddRow.
         /// </summary>
         private int number;//Grid的行数
         private double height=20;//条目的高度
@@ -83,7 +85,11 @@ namespace RecipleModule
             tb.Height = height;
             tb.Width = weight;
             tb.Text = s;
-            tb.FontFamily = font;
+            // With no Font set, the row keeps the font it inherits.
+            if (font != null)
+            {
+                tb.FontFamily = font;
+            }
             tb.FontSize = fontSize;
             tb.MouseEnter +=new MouseEventHandler(tb_MouseEnter);
             tb.MouseLeave +=new MouseEventHandler(tb_MouseLeave);
@@ -108,10 +114,15 @@ namespace RecipleModule
             if (index >= 0 && index < this.items.Count)
             {
                 // Children and items are removed at the same index, which only matches while the
-                // two stay in step. The row definitions and the number counter are left as they
-                // are, so later rows go below a gap.
+                // two stay in step. The rows below move up one, so no gap is left.
                 this.grid.Children.RemoveAt(index);
                 items.RemoveAt(index);
+                for (int i = index; i < this.grid.Children.Count; i++)
+                {
+                    this.grid.Children[i].SetValue(Grid.RowProperty, i);
+                }
+                this.grid.RowDefinitions.RemoveAt(this.grid.RowDefinitions.Count - 1);
+                number--;
             }
         }
         public void tb_MouseLeave(object sender, MouseEventArgs e)

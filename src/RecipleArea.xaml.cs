@@ -81,9 +81,9 @@ namespace RecipleModule
             }
             currentQuery.RecipleIdBegin = 0;
             currentQuery.CounOfPage = RecipleArea.CounOfPage;
+            currentPage = 1;
 
             BindingReciple();
-            currentPage = 1;
         }
 
         /// <summary>
@@ -197,6 +197,7 @@ namespace RecipleModule
             // empty name.
             if (String.IsNullOrEmpty(this.foodCombox.Text.ToString()))
             {
+                oldFoodName = string.Empty;
                 return;
             }
 

@@ -72,9 +72,14 @@ namespace RecipleModule
             // message box rather than throwing.
             CFile cfile = new CFile();
             Reciple reciple = recipleDA.GetRecipleById(recipleId);
+            // No stored recipe has this id.
+            if (reciple == null)
+            {
+                return null;
+            }
 
             //读取相应菜谱图像信息
-            if (reciple != null && File.Exists(EnvironmentContainer.StartupPath + reciple.PicturePath))
+            if (File.Exists(EnvironmentContainer.StartupPath + reciple.PicturePath))
             {
                 reciple.RecipleImage = cfile.LoadImage(EnvironmentContainer.StartupPath + reciple.PicturePath);
             }

@@ -224,9 +224,8 @@ namespace RecipleModule
             if (avoidFoodIds != null && avoidFoodIds.Count > 0)
             {
                 StringBuilder builder = new StringBuilder();
-                // A recipe passes if it has at least one food not in the list, not only when it
-                // has none of them.
-                builder.Append(" and RecipleId in (select RecipleId from Reciple_Food_View where FoodId not in (");
+                // A recipe holding any of the listed foods is left out.
+                builder.Append(" and RecipleId not in (select RecipleId from Reciple_Food_View where FoodId in (");
 
                 foreach (int foodId in avoidFoodIds)
                 {

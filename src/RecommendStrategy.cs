@@ -129,9 +129,8 @@ namespace RecipleModule
         /// <returns></returns>
         private Collection<RecipleBook> Recommand(double energy, RecipleTimeType recipleTimeType, DateTime destineDateTime)
         {
-            // Draws dishes until the energy left is 200 or less, or the count limit is reached. If
-            // no drawn dish can fit, for example every candidate is the wrong meal time, the loop
-            // never ends.
+            // Draws dishes until the energy left is 200 or less, the count limit is reached, or no
+            // dish left could be added.
             RecipleBook book = null;
             Reciple reciple = null;
             Collection<RecipleBook> recommandRecipleBook = new Collection<RecipleBook>();
@@ -145,6 +144,11 @@ namespace RecipleModule
                 }
 
                 if (recommandRecipleBook.Count >= this.GetCountOfReciple(recipleTimeType))
+                {
+                    break;
+                }
+
+                if (false == this.ExistFitReciple(recommandRecipleBook, reciples, recipleTimeType))
                 {
                     break;
                 }
@@ -216,6 +220,23 @@ namespace RecipleModule
                 }
             }
             return isExist;
+        }
+
+        /// <summary>
+        /// Whether any dish that can be drawn would still be kept by the checks in Recommand, so
+        /// the draw ends when none would.
+        /// </summary>
+        private bool ExistFitReciple(Collection<RecipleBook> books, Collection<Reciple> reciples, RecipleTimeType recipleTimeType)
+        {
+            foreach (Reciple r in this.singleReciples)
+            {
+                if (false == this.ExistReciple(books, r.RecipleId) && (r.RecipleTime & recipleTimeType) == recipleTimeType
+                    && !(r.IsSoup && this.ExistSoup(reciples)) && !(r.IsMeat && this.IsOverMeat(reciples)))
+                {
+                    return true;
+                }
+            }
+            return false;
         }
 
         /// <summary>

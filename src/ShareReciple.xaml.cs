@@ -42,6 +42,11 @@ namespace RecipleModule
         /// </summary>
         private Collection<RecipleMakeStep> steps = null;
 
+        /// <summary>
+        /// 菜谱图片
+        /// </summary>
+        private string picturePath = null;
+
         #endregion
 
         public ShareReciple()
@@ -180,7 +185,7 @@ namespace RecipleModule
             bool? result = dialog.ShowDialog();
             if (result != null && (bool)result)
             {
-                this.txtRecipleName.Text = dialog.FileName;
+                this.picturePath = dialog.FileName;
             }
         }
 
@@ -217,12 +222,11 @@ namespace RecipleModule
 
         /// <summary>
         /// Called back by MakeStepWindow through the IMakeStepObserver set on it. The new id is
-        /// count + 1. After a deletion this can repeat an existing id: with ids 1 and 3 left, the
-        /// next step also gets 3.
+        /// one more than the last step's, so with ids 1 and 3 left the next step gets 4.
         /// </summary>
         public void AddMakeStep(RecipleMakeStep step)
         {
-            step.StepId = this.steps.Count + 1;
+            step.StepId = this.steps.Count == 0 ? 1 : this.steps[this.steps.Count - 1].StepId + 1;
             this.steps.Add(step);
             this.recipleStepList.ItemsSource = null;
             this.recipleStepList.ItemsSource = this.steps;

@@ -68,9 +68,8 @@ namespace RecipleModule
 
         public void ChangeAdsUpdateDate(DateTime dateTime)
         {
-            // Only the database is written; adsUpdateDate keeps the value read at startup until
-            // the process restarts.
             updateDateDA.ChangeAdsUpdateDate(dateTime);
+            adsUpdateDate = dateTime;
         }
     }
 }

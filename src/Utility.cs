@@ -109,7 +109,8 @@ namespace RecipleModule
 
         /// <summary>
         /// Reads the leading run of digits and dots as a quantity, e.g. "2.5kg beef" gives 2.5 and
-        /// "kg beef". Null or empty input returns false with 0 and an empty string.
+        /// "kg beef". Null or empty input, or a run that is no number such as "1.2.3", returns false
+        /// with 0 and an empty string.
         /// </summary>
         public static bool ExistNumberInString(string str, out float number, out string strWithoutNumber)
         {
@@ -145,9 +146,17 @@ namespace RecipleModule
                 else
                 {
                     string strNumber = numberBuilder.ToString();
-                    number = (float)Convert.ToDouble(strNumber);
-                    //截取剩余原材料信息
-                    strWithoutNumber = str.Remove(0, numberBuilder.Length);
+                    double value;
+                    if (double.TryParse(strNumber, out value))
+                    {
+                        number = (float)value;
+                        //截取剩余原材料信息
+                        strWithoutNumber = str.Remove(0, numberBuilder.Length);
+                    }
+                    else
+                    {
+                        exist = false;
+                    }
                 }
             }
             return exist;

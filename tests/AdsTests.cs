@@ -54,8 +54,8 @@ namespace RecipleModule.Tests
         {
             using (TestDatabase db = new TestDatabase())
             {
-                db.Execute("update UpdateDate set AdsDate = '2026-01-01 00:00:00';"
-                    + string.Format(Stored, 5, DateTime.Today.AddDays(30)) + string.Format(Stored, 6, DateTime.Today.AddDays(30)));
+                UpdateManager.Instance.ChangeAdsUpdateDate(new DateTime(2026, 1, 1));
+                db.Execute(string.Format(Stored, 5, DateTime.Today.AddDays(30)) + string.Format(Stored, 6, DateTime.Today.AddDays(30)));
                 string advertsFile = Path.Combine(db.Folder, "adverts.json");
                 File.WriteAllText(advertsFile, @"[
                     { ""AdvertisementId"": 7, ""AdvertisementName"": ""新年菜谱"", ""AdvertisementURI"": ""7.HY"", ""CustomerURI"": ""http://localhost/7"",
@@ -83,8 +83,9 @@ namespace RecipleModule.Tests
                 Assert.Equal(AdvertisementType.Video, advert.Type);
                 Assert.Equal(3, advert.Weight);
                 Assert.True(new UpdateDateDA().GetAdsUpdateDate() >= requestTime);
+                Assert.True(UpdateManager.Instance.GetAdsLastUpdateDate() >= requestTime);
 
-                db.Execute("update UpdateDate set AdsDate = '2026-01-01 00:00:00'");
+                UpdateManager.Instance.ChangeAdsUpdateDate(new DateTime(2026, 1, 1));
                 new AdsManager().UpdateAdvertisement();
 
                 Assert.Equal(new[] { 6, 7 }, StoredIds());
@@ -97,7 +98,8 @@ namespace RecipleModule.Tests
         {
             using (TestDatabase db = new TestDatabase())
             {
-                db.Execute("update UpdateDate set AdsDate = '2026-01-01 00:00:00';" + string.Format(Stored, 5, DateTime.Today.AddDays(30)));
+                UpdateManager.Instance.ChangeAdsUpdateDate(new DateTime(2026, 1, 1));
+                db.Execute(string.Format(Stored, 5, DateTime.Today.AddDays(30)));
                 string advertsFile = Path.Combine(db.Folder, "adverts.json");
                 File.WriteAllText(advertsFile, @"[
                     { ""AdvertisementId"": 7, ""AdvertisementURI"": ""missing.HY"", ""Published"": ""2026-02-01T00:00:00"" },

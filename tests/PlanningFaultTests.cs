@@ -1,6 +1,7 @@
 using System;
 using System.Collections.ObjectModel;
 using System.Linq;
+using System.Threading.Tasks;
 using Xunit;
 
 namespace RecipleModule.Tests
@@ -29,6 +30,27 @@ namespace RecipleModule.Tests
         {
             // Info.sql's count rule gives two members two dishes.
             Assert.Equal(2, PlanLunch(string.Empty).Length);
+        }
+
+        [Fact]
+        public void AMealEndsWhenNoDishLeftCanBeAdded()
+        {
+            using (TestDatabase db = new TestDatabase())
+            {
+                // No dish is for lunch: the lunch is the staple alone.
+                db.Execute(RecommendationTests.Plan + "update Reciple set RecipleTime = 1 where RecipleId >= 10;");
+                Task<Collection<RecipleBook>> lunch = Task.Run(() => new RecommendStrategy().StartRecommendLunch(DateTime.Today.AddDays(1)));
+                Assert.True(lunch.Wait(TimeSpan.FromSeconds(30)), "the draw never ended");
+                Assert.InRange(Assert.Single(lunch.Result).RecipleId, 1, 2);
+
+                // Four dishes allowed, but only a meat dish and a soup can be had.
+                db.Execute("delete from RecipleBook; update Reciple set RecipleTime = 6 where RecipleId in (13, 15, 16);"
+                    + "update CountRule set CountOfSupper = 4;");
+                lunch = Task.Run(() => new RecommendStrategy().StartRecommendLunch(DateTime.Today.AddDays(1)));
+                Assert.True(lunch.Wait(TimeSpan.FromSeconds(30)), "the draw never ended");
+                int[] dishes = RecommendationTests.AssertMealKeepsTheRules(lunch.Result.Select(b => b.RecipleId).ToArray());
+                Assert.Equal(2, dishes.Length);
+            }
         }
 
         [Fact]

@@ -56,8 +56,8 @@ namespace RecipleModule.Tests
                 Assert.Equal(new[] { 3 }, Search(q => q.SoupQuery = RecipleQuery.SoupQueryEnum.Soup));
                 Assert.Equal(new[] { 1, 2, 4, 5 }, Search(q => q.SoupQuery = RecipleQuery.SoupQueryEnum.NO_Soup));
                 Assert.Equal(new[] { 2 }, Search(q => q.DiseaseIds.Add(1)));
-                // A recipe passes the avoid-food condition when it has some food not avoided.
-                Assert.Equal(new[] { 1, 2, 4 }, Search(q => q.AvoidFoodIds.Add(1)));
+                // A recipe holding any avoided food is left out, whatever else it holds.
+                Assert.Equal(new[] { 2, 4, 5 }, Search(q => q.AvoidFoodIds.Add(1)));
                 Assert.Equal(new[] { 1 }, Search(q => { q.FoodName = "鸡蛋"; q.SoupQuery = RecipleQuery.SoupQueryEnum.NO_Soup; }));
                 Assert.Equal(new[] { 2, 3 }, Search(q => { q.RecipleIdBegin = 1; q.CounOfPage = 2; }));
                 Assert.Empty(Search(q => q.FoodName = "牛肉"));

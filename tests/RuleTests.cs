@@ -33,6 +33,8 @@ namespace RecipleModule.Tests
             Assert.Equal(0.5f, number);
             Assert.False(Utility.ExistNumberInString("适量", out number, out rest));
             Assert.False(Utility.ExistNumberInString(".勺", out number, out rest));
+            Assert.False(Utility.ExistNumberInString("1.2.3克", out number, out rest));
+            Assert.False(Utility.ExistNumberInString("..5勺", out number, out rest));
             Assert.False(Utility.ExistNumberInString(null, out number, out rest));
             Assert.Equal(0f, number);
             Assert.Equal(string.Empty, rest);
@@ -58,7 +60,7 @@ namespace RecipleModule.Tests
             query.DiseaseIds = new Collection<int> { 2, 5 };
             Assert.Equal(" and RecipleId in (select RecipleId from Reciple_Disease_View where CanEat=True and DiseaseId in (2, 5))", query.ConditionOfDisease());
             query.AvoidFoodIds = new Collection<int> { 7 };
-            Assert.Equal(" and RecipleId in (select RecipleId from Reciple_Food_View where FoodId not in (7))", query.ConditionOfAvoidFood());
+            Assert.Equal(" and RecipleId not in (select RecipleId from Reciple_Food_View where FoodId in (7))", query.ConditionOfAvoidFood());
             query.TimeType = RecipleTimeType.BREAKFAST | RecipleTimeType.LUNCH;
             Assert.Equal(" and RecipleTime in (1,3,5,7,2,6)", query.ConditionOfRecipleTime());
             query.TimeType = RecipleTimeType.SUPPER;
