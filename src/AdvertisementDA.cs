@@ -125,6 +125,7 @@ namespace RecipleModule
         public DataEntity.Advertisement GetAdvertisementById(int adsId)
         {
             DataEntity.Advertisement advertisement = null;
+            OleDbDataReader reader = null;
 
             try
             {
@@ -137,7 +138,7 @@ namespace RecipleModule
                 this.command.Parameters.AddWithValue("@AdsId", adsId);
                 // The reads below assume no column is null; GetString or GetDateTime throw on
                 // DBNull.
-                OleDbDataReader reader = this.command.ExecuteReader();
+                reader = this.command.ExecuteReader();
                 if (null != reader)
                 {
                     // Returns null when no row has this id.
@@ -161,6 +162,10 @@ namespace RecipleModule
             }
             finally
             {
+                if (reader != null)
+                {
+                    reader.Close();
+                }
                 this.command.Parameters.Clear();
                 this.CloseConnection();
             }
@@ -175,6 +180,7 @@ namespace RecipleModule
         {
             Collection<DataEntity.Advertisement> Advertisements 
                 = new Collection<DataEntity.Advertisement>();
+            OleDbDataReader reader = null;
 
             try
             {
@@ -183,7 +189,7 @@ namespace RecipleModule
                     + "AdsBeginDate, AdsEndDate, AdsMediaType, AdsWeight from Advertisement";
                 this.command.CommandText = strCommand;
                 this.command.Parameters.Clear();
-                OleDbDataReader reader = this.command.ExecuteReader();
+                reader = this.command.ExecuteReader();
                 if (null != reader)
                 {
                     while (reader.Read())
@@ -207,6 +213,10 @@ namespace RecipleModule
             }
             finally
             {
+                if (reader != null)
+                {
+                    reader.Close();
+                }
                 this.CloseConnection();
             }
 

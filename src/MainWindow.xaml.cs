@@ -408,8 +408,8 @@ namespace RecipleModule
         #region IMainWindowObserver 成员
 
         /// <summary>
-        /// Unlike the navigation handler, this clears only the recommend, diet and share flags. The
-        /// setting and contact flags are left as they are, and NeedRecommandReciple is untouched.
+        /// Like the navigation handler, this clears the other panels' flags; NeedRecommandReciple
+        /// is untouched.
         /// </summary>
         public void ShowReciple()
         {
@@ -425,6 +425,14 @@ namespace RecipleModule
             if (IsRecipleShare)
             {
                 IsRecipleShare = false;
+            }
+            if (IsSetting)
+            {
+                IsSetting = false;
+            }
+            if (IsConnect)
+            {
+                IsConnect = false;
             }
         }
 
@@ -442,6 +450,14 @@ namespace RecipleModule
             if (IsRecipleShare)
             {
                 IsRecipleShare = false;
+            }
+            if (IsSetting)
+            {
+                IsSetting = false;
+            }
+            if (IsConnect)
+            {
+                IsConnect = false;
             }
         }
 

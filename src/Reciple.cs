@@ -55,9 +55,7 @@ namespace RecipleModule
             set 
             { 
                 recipleImage = value;
-                // Raises "Image", not "RecipleImage", so a binding to RecipleImage is not told
-                // when this changes.
-                this.OnPropertyChanged("Image");
+                this.OnPropertyChanged("RecipleImage");
             }
         }
 

@@ -227,9 +227,8 @@ namespace RecipleModule
                     if (Utility.ExistNumberInString(tasteMaterail.SeasoningWeight, out weight, out unit))
                     {
                         weight *= familyNumber;
-                        // With "#.00", a weight of 3 becomes "3.00" and 0.5 becomes ".50", because
-                        // "#" prints no leading zero.
-                        tasteMaterail.SeasoningWeight = weight.ToString("#.00") + unit;
+                        // A weight of 3 becomes "3.00" and 0.5 becomes "0.50".
+                        tasteMaterail.SeasoningWeight = weight.ToString("0.00") + unit;
                     }
                 }
             }

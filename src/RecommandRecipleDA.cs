@@ -150,9 +150,8 @@ namespace RecipleModule
                             + " where DateRecommand >= ?";
                 command.CommandText = str;
                 command.Parameters.Clear();
-                // The full DateTime is bound here, not only its date, so a time of day later than
-                // midnight leaves that day out.
-                command.Parameters.Add("@DateRecommand", OleDbType.Date).Value = today;
+                // Only the date part is bound, so today's bookings, stored at midnight, are kept.
+                command.Parameters.Add("@DateRecommand", OleDbType.Date).Value = today.Date;
                 reader = command.ExecuteReader();
                 if (reader != null)
                 {
@@ -278,9 +277,8 @@ namespace RecipleModule
                 String str = "delete from RecipleBook where DateRecommand = ? and RecipleTime = ?";
                 command.CommandText = str;
                 command.Parameters.Clear();
-                // The full DateTime is bound here, so a value with a time part matches no row
-                // saved by AddRecommandReciple, which stores only the date.
-                command.Parameters.Add("@DateRecommand", OleDbType.Date).Value = date;
+                // Only the date part is bound, as AddRecommandReciple stores it.
+                command.Parameters.Add("@DateRecommand", OleDbType.Date).Value = date.Date;
                 command.Parameters.Add("@RecipleTime", OleDbType.Integer).Value = (int)timeType;
                 command.ExecuteNonQuery();
             }
