@@ -37,10 +37,7 @@ namespace RecipleModule
         /// </summary>
         private int number;//Grid的行数
         private double height=20;//条目的高度
-        /// <summary>
-        /// Despite its name, this field holds the item width and backs the W property.
-        /// </summary>
-        private double weight =120;//条目的宽度
+        private double width =120;//条目的宽度
         private int fontSize = 15;//字体的大小
         private LinearGradientBrush brush;//填充画刷
         private FontFamily font;//使用的字体
@@ -58,8 +55,8 @@ namespace RecipleModule
         }
         public double W
         {
-            get { return weight; }
-            set { weight = value; }
+            get { return width; }
+            set { width = value; }
         }
         public FontFamily Font
         {
@@ -83,7 +80,7 @@ namespace RecipleModule
             this.grid.RowDefinitions.Add(new RowDefinition());
             TextBlock tb = new TextBlock();
             tb.Height = height;
-            tb.Width = weight;
+            tb.Width = width;
             tb.Text = s;
             // With no Font set, the row keeps the font it inherits.
             if (font != null)

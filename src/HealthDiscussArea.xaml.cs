@@ -5,13 +5,13 @@ namespace RecipleModule {
             // attached here.
             InitializeComponent();
             startUpHealthDiscussLable.MouseClicked += StartupHealthDiscussLableMouseClicked;
-            recordList.DoubleClick += NiceFoodDetailMouseDown;
+            recordList.DoubleClick += HealthDiscussDetailMouseDown;
         }
         private void StartupHealthDiscussLableMouseClicked(object sender, System.Windows.Input.MouseButtonEventArgs e) {
             NiceFoodCommentWindow window = new NiceFoodCommentWindow();
             window.ShowDialog();
         }
-        private void NiceFoodDetailMouseDown(object sender, RecordListDoubleClickArgs e) {
+        private void HealthDiscussDetailMouseDown(object sender, RecordListDoubleClickArgs e) {
             CommentDetailWindow window = new CommentDetailWindow();
             window.ShowDialog();
         }

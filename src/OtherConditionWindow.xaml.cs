@@ -158,11 +158,11 @@ namespace RecipleModule
             }
             if ((queryCondition.TimeType & RecipleTimeType.LUNCH) != 0)
             {
-                this.launchCheckBox.IsChecked = true;
+                this.lunchCheckBox.IsChecked = true;
             }
             else
             {
-                this.launchCheckBox.IsChecked = false;
+                this.lunchCheckBox.IsChecked = false;
             }
             if ((queryCondition.TimeType & RecipleTimeType.SUPPER) != 0)
             {
@@ -331,9 +331,9 @@ namespace RecipleModule
                     result |= RecipleTimeType.BREAKFAST;
                 }
             }
-            if (launchCheckBox.IsChecked != null)
+            if (lunchCheckBox.IsChecked != null)
             {
-                if (this.launchCheckBox.IsChecked == true)
+                if (this.lunchCheckBox.IsChecked == true)
                 {
                     result |= RecipleTimeType.LUNCH;
                 }

@@ -271,8 +271,8 @@ namespace RecipleModule
                 return;
             }
             familyNumber = Utility.GetFamilyNumber(familyMembers);
-            RecipleDA reciplleDA = new RecipleDA();
-            staples = reciplleDA.GetStaple();
+            RecipleDA recipleDA = new RecipleDA();
+            staples = recipleDA.GetStaple();
             FoodDA foodDA = new FoodDA();
             FoodStatisticsCollection foodStatistics = new FoodStatisticsCollection();
 

@@ -378,12 +378,12 @@ namespace RecipleModule
                         int startIndex = 0;
                         int singleIndex = 0;
                         Reciple reciple = null;
-                        Reciple retureFind = null;
+                        Reciple foundReciple = null;
                         foreach (Reciple r in this.allReciples)
                         {
                             if (r.RecipleId == i)
                             {
-                                retureFind = r;
+                                foundReciple = r;
                                 break;
                             }
                             startIndex++;
@@ -394,11 +394,11 @@ namespace RecipleModule
                             reciple = r;
                         }
 
-                        if (retureFind != null)
+                        if (foundReciple != null)
                         {
                             // Removes from the last copy backward, so the earlier indices still
                             // point at the right items.
-                            for (int j = (retureFind.Weight - 1); j >= 0; j--)
+                            for (int j = (foundReciple.Weight - 1); j >= 0; j--)
                             {
                                 this.allReciples.RemoveAt(startIndex + j);
                             }

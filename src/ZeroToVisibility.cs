@@ -13,8 +13,8 @@ namespace RecipleModule
         public object Convert(Object value, Type targetType, Object parameter, System.Globalization.CultureInfo culture)
         {
             Visibility v = Visibility.Hidden;
-            int int_v = (int)value;
-            if (int_v == 0)
+            int count = (int)value;
+            if (count == 0)
             {
                 v = Visibility.Visible;
 
