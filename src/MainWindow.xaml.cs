@@ -208,9 +208,9 @@ namespace RecipleModule
             CFile cFile = new CFile();
             // StartupPath already ends in a backslash, so these paths contain a doubled separator;
             // Windows accepts this.
-            EnvironmentContainer.DefaultRecipleImage = cFile.LoadImage(EnvironmentContainer.StartupPath + "\\Data\\SYS\\DefaultReciple.HY");
-            EnvironmentContainer.DefaultFoodImage = cFile.LoadImage(EnvironmentContainer.StartupPath + "\\Data\\SYS\\DefaultFood.HY");
-            EnvironmentContainer.DefaultSeasoningImage = cFile.LoadImage(EnvironmentContainer.StartupPath + "\\Data\\SYS\\DefaultSeasoning.HY");
+            EnvironmentContainer.DefaultRecipleImage = cFile.LoadImage(EnvironmentContainer.StartupPath + EnvironmentContainer.DefualtRecipleImagePath);
+            EnvironmentContainer.DefaultFoodImage = cFile.LoadImage(EnvironmentContainer.StartupPath + EnvironmentContainer.DefualtFoodImagePath);
+            EnvironmentContainer.DefaultSeasoningImage = cFile.LoadImage(EnvironmentContainer.StartupPath + EnvironmentContainer.DefualtSeasoningImagePath);
 
             // Registers this window as the main-window observer so other code can switch panels
             // through ShowReciple and ShowRecommandReciple.

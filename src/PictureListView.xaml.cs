@@ -24,7 +24,7 @@ namespace RecipleModule
             set
             {
                 Binding source = new Binding();
-                source.Source = (System.Collections.IEnumerable)value;
+                source.Source = value;
                 BindingOperations.SetBinding(this.listView, ListView.ItemsSourceProperty, source);
             }
         }

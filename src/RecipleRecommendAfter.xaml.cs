@@ -203,7 +203,7 @@ namespace RecipleModule
                     newFoodStatisticsItem.Weight = food.Weight * familyNumber;
                     // Food pictures are named by food id with a ".HY" extension. A missing file
                     // falls back to the shared default image.
-                    string foodImagePath = EnvironmentContainer.FoodPictureDirectory + food.FoodId.ToString() + ".HY";
+                    string foodImagePath = EnvironmentContainer.FoodPictureDirectory + food.FoodId.ToString() + EnvironmentContainer.ImageExtention;
                     if (File.Exists(foodImagePath))
                     {
                         newFoodStatisticsItem.FoodImage = cfile.LoadImage(foodImagePath);
@@ -466,7 +466,7 @@ namespace RecipleModule
 
         private void breakfastDeleteBtn_Click(object sender, RoutedEventArgs e)
         {
-            Reciple reciple = breakfastListView.SelectedItem as Reciple;
+            Reciple reciple = breakfastListView.SelectedItem;
             if (reciple == null)
             {
                 MessageBox.Show("请选择菜谱");
@@ -479,7 +479,7 @@ namespace RecipleModule
 
         private void lunchDeleteBtn_Click(object sender, RoutedEventArgs e)
         {
-            Reciple reciple = lunchListView.SelectedItem as Reciple;
+            Reciple reciple = lunchListView.SelectedItem;
             if (reciple == null)
             {
                 MessageBox.Show("请选择菜谱");
@@ -492,7 +492,7 @@ namespace RecipleModule
 
         private void supperDeleteBtn_Click(object sender, RoutedEventArgs e)
         {
-            Reciple reciple = supperListView.SelectedItem as Reciple;
+            Reciple reciple = supperListView.SelectedItem;
             if (reciple == null)
             {
                 MessageBox.Show("请选择菜谱");
@@ -521,7 +521,7 @@ namespace RecipleModule
 
         private void BreakfastMouseDoubleClick(object sender, RecipleListDoubleClickEventArgs e)
         {
-            Reciple reciple = breakfastListView.SelectedItem as Reciple;
+            Reciple reciple = breakfastListView.SelectedItem;
             if (reciple != null)
             {
                 // The list items hold only summary fields, so the full recipe is fetched by id
@@ -534,7 +534,7 @@ namespace RecipleModule
 
         private void LunchMouseDoubleClick(object sender, RecipleListDoubleClickEventArgs e)
         {
-            Reciple reciple = lunchListView.SelectedItem as Reciple;
+            Reciple reciple = lunchListView.SelectedItem;
             if (reciple != null)
             {
                 Reciple recipleDetail = recipleManager.GetRecipleFull(reciple.RecipleId);
@@ -545,7 +545,7 @@ namespace RecipleModule
 
         private void SupperMouseDoubleClick(object sender, RecipleListDoubleClickEventArgs e)
         {
-            Reciple reciple = supperListView.SelectedItem as Reciple;
+            Reciple reciple = supperListView.SelectedItem;
             if (reciple != null)
             {
                 Reciple recipleDetail = recipleManager.GetRecipleFull(reciple.RecipleId);

@@ -91,7 +91,7 @@ namespace RecipleModule
                     {
                         RecipleMakeStep makestep = new RecipleMakeStep();
                         makestep.Content = "【" + index.ToString() + "】" + step;
-                        path = picPath + index.ToString() + ".HY";
+                        path = picPath + index.ToString() + EnvironmentContainer.ImageExtention;
                         if (System.IO.File.Exists(path))
                         {
                             makestep.Picture = file.LoadImage(path);
