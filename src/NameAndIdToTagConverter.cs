@@ -14,13 +14,13 @@ namespace RecipleModule
             // Returns an empty string when the value is not a string. The parameter must be a
             // boxed int or the cast throws; a value "Egg" with parameter 7 gives "7-Egg".
             StringBuilder tagBuilder = new StringBuilder();
-            string Name = value as string;
-            if (Name != null)
+            string name = value as string;
+            if (name != null)
             {
                 int id = (int)parameter;
                 tagBuilder.Append(id.ToString());
                 tagBuilder.Append("-");
-                tagBuilder.Append(Name.ToString());
+                tagBuilder.Append(name);
             }
             return tagBuilder.ToString();
         }

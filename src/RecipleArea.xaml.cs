@@ -126,8 +126,8 @@ namespace RecipleModule
             Reciple reciple = this.recipleListView.SelectedItem;
             if (reciple != null)
             {
-                Reciple reciple2 = recipleManager.GetRecipleFull(reciple.RecipleId);
-                RecipleDetail window = new RecipleDetail(reciple2);
+                Reciple recipleDetail = recipleManager.GetRecipleFull(reciple.RecipleId);
+                RecipleDetail window = new RecipleDetail(recipleDetail);
                 window.ShowDialog();
             }
         }
@@ -195,7 +195,7 @@ namespace RecipleModule
             this.foodCombox.Items.Clear();
             // The untrimmed text is checked here. Text made only of spaces still queries with an
             // empty name.
-            if (String.IsNullOrEmpty(this.foodCombox.Text.ToString()))
+            if (String.IsNullOrEmpty(this.foodCombox.Text))
             {
                 oldFoodName = string.Empty;
                 return;

@@ -64,8 +64,6 @@ namespace RecipleModule
 
             this.InitializeComponent();
 
-            RecipleMakeStep step = new RecipleMakeStep();
-
             this.mainBtn.MouseClicked += new EventHandler<MouseButtonEventArgs>(this.ManageMainLabelMouseClicked);
             this.aidBtn.MouseClicked += new EventHandler<System.Windows.Input.MouseButtonEventArgs>(ManageAidLabelMouseClicked);
             this.tasteBtn.MouseClicked += new EventHandler<MouseButtonEventArgs>(this.ManageTasteLabelMouseClicked);
